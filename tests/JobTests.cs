@@ -22,11 +22,8 @@ public class JobTests
         Screen.width = 1024;
         Screen.height = 768;
         Application.dataPath = data ?? Player.FindAssets();
-        var output = new StringWriter();
-        Console.SetOut(output);
         Player.Start();
-        Player.Run(new StringReader(commands));
-        return output.ToString();
+        return More(commands);
     }
 
     static string More(string commands)
