@@ -36,6 +36,12 @@ public class JobTests
 
     static T Get<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
 
+    /// <summary>Menus 0 and 2 are the list view, 1 and 3 the detail view: one view is shown whole.</summary>
+    static void AssertView(bool detail)
+    {
+        Assert.Equal(new[] { !detail, detail, !detail, detail }, new[] { "ListGUI", "DetailGUI", "List3D", "Detail3D" }.Select(n => GameObject.Find(n) != null));
+    }
+
     static Transform Models => Get<MainData>("MainData").Animals3D[0].transform.parent;
 
     [Fact]
@@ -113,12 +119,9 @@ public class JobTests
         Assert.Single(Models.children, c => c.gameObject.activeSelf);
         Assert.Equal("Bear.octa", Get<MainData>("MainData").bigImage.renderer.material.mainTexture.name);
         Assert.Contains(GUI.items, i => i.kind == "Label" && i.content.Contains(">Bear<"));
-        Assert.Null(GameObject.Find("DetailGUI"));
+        AssertView(detail: false);
         More("wait 1");
-        Assert.NotNull(GameObject.Find("DetailGUI"));
-        Assert.NotNull(GameObject.Find("Detail3D"));
-        Assert.Null(GameObject.Find("ListGUI"));
-        Assert.Null(GameObject.Find("List3D"));
+        AssertView(detail: true);
     }
 
     [Fact]
@@ -133,8 +136,7 @@ public class JobTests
         Assert.True(panel.scroolPos.y > 20);
         Assert.Contains("OpenURL http://en.wikipedia.org/wiki/Elephant", More("tap 820 700"));
         More("tap 940 550");
-        Assert.NotNull(GameObject.Find("ListGUI"));
-        Assert.Null(GameObject.Find("DetailGUI"));
+        AssertView(detail: false);
     }
 
     [Fact]
@@ -215,10 +217,7 @@ public class JobTests
     public void BackButtonShowsTheListView()
     {
         Play(SelectBear + "mouseup BackButton");
-        Assert.NotNull(GameObject.Find("ListGUI"));
-        Assert.NotNull(GameObject.Find("List3D"));
-        Assert.Null(GameObject.Find("DetailGUI"));
-        Assert.Null(GameObject.Find("Detail3D"));
+        AssertView(detail: false);
     }
 
     [Fact]
