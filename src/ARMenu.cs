@@ -134,7 +134,7 @@ public class ARMenu : MonoBehaviour
                 // label.
                 GUI.skin.label.alignment = TextAnchor.UpperCenter;
                 // Font size follows screen height: a 1080 px screen gives size=27.
-                GUI.Label(new Rect(Screen.height * 0.0585f + column * Screen.height * 0.118f, Screen.height * 0.16f + row * Screen.height * 0.22f, Screen.height * 0.135f, Screen.height * 0.071930185f), "<size=" + (Screen.height * 0.025f) + ">" + MainDataSource.titleInfo[MainData.animalSelected] + "</size>");
+                GUI.Label(new Rect(Screen.height * 0.0585f + column * Screen.height * 0.118f, Screen.height * 0.16f + row * Screen.height * 0.22f, Screen.height * 0.135f, Screen.height * 0.071930185f), "<size=" + Mathf.RoundToInt(Screen.height * 0.025f) + ">" + MainDataSource.titleInfo[MainData.animalSelected] + "</size>");
                 GUI.skin.label.alignment = TextAnchor.UpperLeft;
             }
             if ((column == 3))

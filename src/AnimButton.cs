@@ -145,7 +145,7 @@ public class animButton : MonoBehaviour
                 }
             }
             GUI.skin.label.alignment = TextAnchor.LowerCenter;
-            GUI.Label(new Rect(i * (Screen.height * 0.17f), (Screen.height * 0.01f), (Screen.height * 0.15f), (Screen.height * 0.155f)), "<size=" + (Screen.width * 0.015f) + "><b>" + MD.titleInfo[i] + "</b></size>");
+            GUI.Label(new Rect(i * (Screen.height * 0.17f), (Screen.height * 0.01f), (Screen.height * 0.15f), (Screen.height * 0.155f)), "<size=" + Mathf.RoundToInt(Screen.width * 0.015f) + "><b>" + MD.titleInfo[i] + "</b></size>");
             GUI.skin.label.alignment = TextAnchor.UpperLeft;
         }
         GUI.EndScrollView();

@@ -147,12 +147,12 @@ public class Information : MonoBehaviour
             Application.OpenURL("http://en.wikipedia.org/wiki/" + MD.titleInfo[MainData.animalSelected]);
         
         GUI.skin.label.alignment = TextAnchor.UpperCenter;
-        GUI.Label(new Rect(Screen.width - (Screen.height * 0.31f), (Screen.height * 0.03f), (Screen.height * 0.27f), (Screen.height * 0.5f)), "<size=" + (Screen.height * 0.04f) + "><b>" + MD.titleInfo[MainData.animalSelected] + "</b></size>");
+        GUI.Label(new Rect(Screen.width - (Screen.height * 0.31f), (Screen.height * 0.03f), (Screen.height * 0.27f), (Screen.height * 0.5f)), "<size=" + Mathf.RoundToInt(Screen.height * 0.04f) + "><b>" + MD.titleInfo[MainData.animalSelected] + "</b></size>");
         GUI.skin.label.alignment = TextAnchor.UpperLeft;
         
         // Font size scales with screen width, while the box scales with height, so wrapping varies
         // between aspect ratios.
-        GUIContent c = new GUIContent("<size=" + (Screen.width * 0.017f) + ">" + MD.classAnimal[2] + "</size>");
+        GUIContent c = new GUIContent("<size=" + Mathf.RoundToInt(Screen.width * 0.017f) + ">" + MD.classAnimal[2] + "</size>");
         
         // Content height is measured at the label width of 0.28 of screen height, so the scroll
         // view scrolls exactly as far as the text needs.
@@ -161,18 +161,18 @@ public class Information : MonoBehaviour
         // This rectangle must match the one in IsTouchInside, or touch scrolling and the drawn
         // view go out of step.
         scroolPos = GUI.BeginScrollView(new Rect(Screen.width - (Screen.height * 0.31f), Screen.height * 0.12f, (Screen.height * 0.3f), (Screen.height * 0.53f)), scroolPos, new Rect(0, 0, 0, height));
-        GUI.Label(new Rect(0, 0, (Screen.height * 0.28f), height), "<size=" + (Screen.width * 0.017f) + ">" + MD.classAnimal[2] + "</size>");
+        GUI.Label(new Rect(0, 0, (Screen.height * 0.28f), height), "<size=" + Mathf.RoundToInt(Screen.width * 0.017f) + ">" + MD.classAnimal[2] + "</size>");
         GUI.EndScrollView();
         
         // classStyle is a shared asset, so its alignment is set just before each label that uses
         // it.
         classStyle.alignment = TextAnchor.LowerRight;
-        GUI.Label(new Rect(Screen.width * 0.02f, Screen.height * 0.45f, Screen.width * 0.2f, Screen.height * 0.3f), "<size=" + (Screen.width * 0.014f) + ">" + MD.classAnimal[0] + "</size>", classStyle);
+        GUI.Label(new Rect(Screen.width * 0.02f, Screen.height * 0.45f, Screen.width * 0.2f, Screen.height * 0.3f), "<size=" + Mathf.RoundToInt(Screen.width * 0.014f) + ">" + MD.classAnimal[0] + "</size>", classStyle);
         
         classStyle.alignment = TextAnchor.LowerLeft;
         // Same rectangle as the label above but with left alignment, so classAnimal[0] and
         // classAnimal[1] share one box without overlapping.
-        GUI.Label(new Rect(Screen.width * 0.02f, Screen.height * 0.45f, Screen.width * 0.2f, Screen.height * 0.3f), "<size=" + (Screen.width * 0.014f) + ">" + MD.classAnimal[1] + "</size>", classStyle);
+        GUI.Label(new Rect(Screen.width * 0.02f, Screen.height * 0.45f, Screen.width * 0.2f, Screen.height * 0.3f), "<size=" + Mathf.RoundToInt(Screen.width * 0.014f) + ">" + MD.classAnimal[1] + "</size>", classStyle);
     }
 
     public bool IsTouchInside(Vector2 TouchPos) {

@@ -97,8 +97,8 @@ public class TouchModelController : MonoBehaviour
             }
         }
         // This block and the next two cover both fingers landing together, or one landing while
-        // the other moves. Each stores the pair left to right and seeds every distance with the
-        // current spread, so the first pinch frame measures from here.
+        // the other moves or holds still. Each stores the pair left to right and seeds every
+        // distance with the current spread, so the first pinch frame measures from here.
         if (Input.touchCount == 2)
         {
             if (Input.GetTouch(0).phase == TouchPhase.Began)
@@ -130,7 +130,7 @@ public class TouchModelController : MonoBehaviour
         }
         if (Input.touchCount == 2)
         {
-            if (Input.GetTouch(0).phase == TouchPhase.Moved)
+            if (Input.GetTouch(0).phase == TouchPhase.Moved || Input.GetTouch(0).phase == TouchPhase.Stationary)
             {
                 if (Input.GetTouch(1).phase == TouchPhase.Began)
                 {
@@ -161,7 +161,7 @@ public class TouchModelController : MonoBehaviour
         {
             if (Input.GetTouch(0).phase == TouchPhase.Began)
             {
-                if (Input.GetTouch(1).phase == TouchPhase.Moved)
+                if (Input.GetTouch(1).phase == TouchPhase.Moved || Input.GetTouch(1).phase == TouchPhase.Stationary)
                 {
                     if (Input.GetTouch(0).position.x <= Input.GetTouch(1).position.x)
                     {

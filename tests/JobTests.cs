@@ -80,6 +80,7 @@ public class JobTests
         Assert.Equal(1, Models.localScale.x);
         Assert.Equal("Cheetah.octa", GameObject.Find("BigImage").renderer.material.mainTexture.name);
         Assert.Equal("Order: Carnivora", Get<MainData>("MainData").classAnimal[1]);
+        Assert.Contains(GUI.items, i => i.content == "<size=15><b>Cheetah</b></size>");
     }
 
     [Fact]
@@ -128,8 +129,8 @@ public class JobTests
     public void InformationPanelShowsScrollsGoesBackAndOpensEncyclopedia()
     {
         Play(SelectBear + "tap 580 700\nwait 0.1");
-        Assert.Contains(GUI.items, i => i.content == "<size=30.72><b>Elephant</b></size>");
-        Assert.Contains(GUI.items, i => i.content == "<size=14.336>Order: Proboscidea</size>");
+        Assert.Contains(GUI.items, i => i.content == "<size=31><b>Elephant</b></size>");
+        Assert.Contains(GUI.items, i => i.content == "<size=14>Order: Proboscidea</size>");
         Assert.Contains(GUI.items, i => i.kind == "Label" && i.content.Contains("herds led by the oldest female"));
         var panel = Get<Information>("DetailGUI");
         More("touch began 900 300\ntouch moved 900 300\ntouch moved 900 340\ntouch ended 900 340\nwait 0.2");
@@ -175,6 +176,8 @@ public class JobTests
         Assert.Equal(new Vector3(2, 2, 2), Models.localScale);
         More("touch moved 300 400 moved 400 400\ntouch moved 340 400 moved 360 400\ntouch moved 349 400 moved 351 400");
         Assert.Equal(new Vector3(0.5f, 0.5f, 0.5f), Models.localScale);
+        More("touch ended 349 400 ended 351 400\ntouch began 300 400\ntouch stationary 300 400 began 400 400\ntouch stationary 300 400 moved 410 400");
+        Assert.Equal(0.55f, Models.localScale.x, 0.001f);
     }
 
     [Fact]

@@ -47,5 +47,7 @@ namespace UnityEngine
         {
             return from + (to - from) * Math.Clamp(t, 0f, 1f);
         }
+
+        public static int RoundToInt(float f) { return (int)Math.Round(f); }
     }
 }
