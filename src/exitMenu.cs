@@ -39,9 +39,10 @@ public class exitMenu : MonoBehaviour
 		}
 		
 		if (openExitMenu == ak) {
-						// The timer stops at about 1, which is enough for the countExit > 1 test
+						// OnGUI runs several times a frame, so the timer counts on the repaint
+						// alone. It stops at about 1, which is enough for the countExit > 1 test
 						// to pass.
-						if(countExit < 1)
+						if(countExit < 1 && Event.current.type == EventType.Repaint)
 						{
 							countExit += 1 * Time.deltaTime;
 			print(countExit);

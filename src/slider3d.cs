@@ -33,7 +33,7 @@ public class slider3d : MonoBehaviour
             obj3D[1].SetActive(true);
             // The third object is optional and is only turned on for 3D. Returning to 2D leaves it
             // active.
-            if (obj3D[2] != null)
+            if (obj3D.Length > 2 && obj3D[2] != null)
                 obj3D[2].SetActive(true);
         }
         else

@@ -9,6 +9,15 @@ namespace UnityEngine
 {
     public enum TextAnchor { UpperLeft, UpperCenter, LowerLeft, LowerCenter, LowerRight }
 
+    public enum EventType { Repaint }
+
+    /// <summary>The GUI event of this OnGUI pass. The stand-in runs one pass a frame, the repaint.</summary>
+    public class Event
+    {
+        public static readonly Event current = new Event();
+        public EventType type = EventType.Repaint;
+    }
+
     public class GUIContent
     {
         public string text;
