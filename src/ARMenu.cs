@@ -38,7 +38,6 @@ public class ARMenu : MonoBehaviour
     }
     public void Update()
     {
-        var isEditor = true;
         if (open)
         {
             // posScrool is the panel's offset to the right: 0 is fully in view, 0.605
@@ -70,7 +69,7 @@ public class ARMenu : MonoBehaviour
             {
                 if (FInsideList)
                 {
-                    if ((moveObj == isEditor))
+                    if (moveObj)
                     {
                         moveObj = false;
                         TouchBegin = Input.GetTouch(0).position;
@@ -97,7 +96,7 @@ public class ARMenu : MonoBehaviour
         }
         // While open, the last drag delta keeps scrolling and decays toward zero. A new touch
         // inside the list sets it to zero.
-        if ((open == isEditor))
+        if (open)
         {
             jarakMove.y = Mathf.Lerp(jarakMove.y, 0, Screen.height * 0.001f * Time.deltaTime);
             scroolPos.y = scroolPos.y + jarakMove.y / 2;
@@ -105,7 +104,6 @@ public class ARMenu : MonoBehaviour
     }
     public void OnGUI()
     {
-        var isEditor = true;
         GUI.skin = myStyle;
         GUI.DrawTexture(new Rect(0, 0, Screen.height * 0.25f, Screen.height * 0.13f), TitleEdu);
         GUI.DrawTexture(new Rect(Screen.width - Screen.height * 0.7f + posScrool, 0, Screen.height * 0.09667969f, Screen.height), TextureScrol[0]);
@@ -147,7 +145,7 @@ public class ARMenu : MonoBehaviour
         // This tab sits left of the list and toggles the panel. It moves with posScrool.
         if (GUI.Button(new Rect(Screen.width - Screen.height * 0.72f + posScrool, 0, Screen.height * 0.12f, Screen.height), string.Empty, GUIStyle.none))
         {
-            if (((open) == isEditor))
+            if (open)
             {
                 open = false;
             }
@@ -156,7 +154,7 @@ public class ARMenu : MonoBehaviour
                 open = true;
             }
         }
-        if ((open == isEditor))
+        if (open)
         {
             // While open, taps on the area left of the panel close it.
             if (GUI.Button(new Rect(0, 0, Screen.height * 0.2f, Screen.height * 0.75f), string.Empty, GUIStyle.none))
@@ -266,9 +264,9 @@ public class ARMenu : MonoBehaviour
             // Sections are separated by backticks, so the file needs at least two. With fewer,
             // Split returns under three parts and the indexing throws. Each <br> becomes a
             // newline.
-            MainDataSource.classAnimal[0] = wwwData.text.Split("`"[0])[0].Replace("<br>", "\n");
-            MainDataSource.classAnimal[1] = wwwData.text.Split("`"[0])[1].Replace("<br>", "\n");
-            MainDataSource.classAnimal[2] = wwwData.text.Split("`"[0])[2].Replace("<br>", "\n");
+            MainDataSource.classAnimal[0] = wwwData.text.Split('`')[0].Replace("<br>", "\n");
+            MainDataSource.classAnimal[1] = wwwData.text.Split('`')[1].Replace("<br>", "\n");
+            MainDataSource.classAnimal[2] = wwwData.text.Split('`')[2].Replace("<br>", "\n");
         }
     }
     public bool IsTouchInside(Vector2 TouchPos)

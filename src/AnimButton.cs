@@ -72,8 +72,6 @@ public class animButton : MonoBehaviour
     // Update is called once per frame
     public void  Update (){
 
-		bool ak = true;
-
         // Eases the strip between shown (offset 0) and hidden (offset 0.165 of screen height) at a
         // speed scaled by screen height.
         if (open) posScrool = Mathf.Lerp(posScrool, 0, Screen.height * 0.008f * Time.deltaTime);
@@ -92,7 +90,7 @@ public class animButton : MonoBehaviour
             }
         if (Input.touchCount == 1)
             if (Input.GetTouch(0).phase == TouchPhase.Moved && FInsideList) {
-				if (moveObj == ak) {
+				if (moveObj) {
                     moveObj = false;
                     TouchBegin = Input.GetTouch(0).position;
                 }		
@@ -115,7 +113,7 @@ public class animButton : MonoBehaviour
         }
         
         // Inertia runs only with no finger down and only while the strip is open.
-        if (Input.touchCount == 0 && open == ak) {
+        if (Input.touchCount == 0 && open) {
             jarakMove.x = Mathf.Lerp(jarakMove.x, 0, Screen.width * 0.002f * Time.deltaTime);           
             scroolPos.x -= jarakMove.x;
         }       

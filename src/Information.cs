@@ -78,9 +78,6 @@ public class Information : MonoBehaviour
     // Update is called once per frame
     public void  Update (){
 
-		// Stands in for true when comparing moveObj, so the comparisons read as moveObj == true.
-		bool ak = true;
-
         if (Input.touchCount == 1)
         {
             var touch = Input.touches[0];
@@ -98,7 +95,7 @@ public class Information : MonoBehaviour
             if (Input.GetTouch(0).phase == TouchPhase.Moved && FInsideList) {
                 // First Moved frame of a drag seeds TouchBegin with the current position, so the
                 // first delta is zero rather than measured from a stale point.
-                if (moveObj == ak) {
+                if (moveObj) {
                     moveObj = false;
                     TouchBegin = Input.GetTouch(0).position;
                 }

@@ -40,9 +40,6 @@ public class TouchModelController : MonoBehaviour
     }
     public void Update()
     {
-        // Always true. Comparing against it below only tests a bool, or inverts a condition with
-        // !=.
-        var isEditor = true;
         if (Input.touchCount == 1)
         {
             var touch = Input.touches[0];
@@ -66,7 +63,7 @@ public class TouchModelController : MonoBehaviour
                     // moveObj is true on the first move of a touch. Starting from the current
                     // position makes that frame's delta zero instead of a jump from an old
                     // position.
-                    if ((moveObj == isEditor))
+                    if (moveObj)
                     {
                         moveObj = false;
                         TouchBegin = Input.GetTouch(0).position;
@@ -215,9 +212,9 @@ public class TouchModelController : MonoBehaviour
                 centerPointZoom1 = Vector2.Distance(posTouch12, posTouch22);
                 // The pinch is applied only while scale.x is between 0.5 and 2. The clamp below
                 // pulls any overshoot back.
-                if (((transform.localScale.x < 0.5)) != isEditor)
+                if (transform.localScale.x >= 0.5)
                 {
-                    if (((transform.localScale.x > 2)) != isEditor)
+                    if (transform.localScale.x <= 2)
                     {
                         transform.localScale = new Vector3(transform.localScale.x - zoomSpeed * 0.1f, transform.localScale.y - zoomSpeed * 0.1f, transform.localScale.z - zoomSpeed * 0.1f);
                     }
@@ -226,7 +223,7 @@ public class TouchModelController : MonoBehaviour
         }
         // Runs every frame. If scale.x is under 0.5, all axes are set to 0.5; if over 2, all are
         // set to 2. Only x is tested, so the axes are assumed equal.
-        if (((transform.localScale.x >= 0.5)) != isEditor)
+        if (transform.localScale.x < 0.5)
         {
             var minX = 0.5f;
             var scaleX = transform.localScale;
@@ -243,7 +240,7 @@ public class TouchModelController : MonoBehaviour
         }
         else
         {
-            if (((transform.localScale.x <= 2)) != isEditor)
+            if (transform.localScale.x > 2)
             {
                 var maxX = 2;
                 var scaleX = transform.localScale;
@@ -279,13 +276,12 @@ public class TouchModelController : MonoBehaviour
     }
     public bool IsTouchInside(Vector2 TouchPos)
     {
-        var isEditor = true;
         // Touch y counts up from the bottom and Rect y from the top, so y is flipped before
         // testing.
         var screenPos = new Vector2(TouchPos.x, Screen.height - TouchPos.y);
         // The area leaves out a right strip 0.342 screen-heights wide. While animButton.open is
         // set, it also leaves out the bottom 15.5%.
-        if ((animButton.open == isEditor))
+        if (animButton.open)
         {
             boxs = new Rect(0, 0, Screen.width - Screen.height * 0.342f, Screen.height * 0.845f);
         }

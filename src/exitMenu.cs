@@ -23,7 +23,6 @@ public class exitMenu : MonoBehaviour
 	}
     
     public void  OnGUI (){
-		bool ak = true;
 		if(Input.GetKeyDown(KeyCode.Escape) && openExitMenu == false)
 		{
 			openExitMenu = true;
@@ -38,7 +37,7 @@ public class exitMenu : MonoBehaviour
 			}
 		}
 		
-		if (openExitMenu == ak) {
+		if (openExitMenu) {
 						// OnGUI runs several times a frame, so the timer counts on the repaint
 						// alone. It stops at about 1, which is enough for the countExit > 1 test
 						// to pass.

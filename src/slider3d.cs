@@ -24,8 +24,7 @@ public class slider3d : MonoBehaviour
 	}
     
     public void  OnMouseDown (){
-        bool ak = true;
-        if(menu2d == ak)
+        if(menu2d)
         {
             menu2d = false;
 			transform.GetChild(0).localPosition = new Vector3(-0.23f,0.188f,3.466855f);
