@@ -24,10 +24,10 @@ public class TouchModelController : MonoBehaviour
     private float xx2;
     private float yy1;
     private float yy2;
-    private float centerPoint1;
-    private float centerPoint2;
-    private float centerPointZoom1;
-    private float centerPointZoom2;
+    private float touchDistance1;
+    private float touchDistance2;
+    private float zoomDistance1;
+    private float zoomDistance2;
     private Vector2 posTouch11;
     private Vector2 posTouch21;
     private Vector2 posTouch12;
@@ -118,10 +118,10 @@ public class TouchModelController : MonoBehaviour
                     }
                     posTouch11 = Input.GetTouch(0).position;
                     posTouch21 = Input.GetTouch(1).position;
-                    centerPoint1 = Vector2.Distance(posTouch11, posTouch21);
-                    centerPoint2 = Vector2.Distance(posTouch11, posTouch21);
-                    centerPointZoom1 = Vector2.Distance(posTouch11, posTouch21);
-                    centerPointZoom2 = Vector2.Distance(posTouch11, posTouch21);
+                    touchDistance1 = Vector2.Distance(posTouch11, posTouch21);
+                    touchDistance2 = Vector2.Distance(posTouch11, posTouch21);
+                    zoomDistance1 = Vector2.Distance(posTouch11, posTouch21);
+                    zoomDistance2 = Vector2.Distance(posTouch11, posTouch21);
                 }
             }
         }
@@ -147,10 +147,10 @@ public class TouchModelController : MonoBehaviour
                     }
                     posTouch11 = Input.GetTouch(0).position;
                     posTouch21 = Input.GetTouch(1).position;
-                    centerPoint1 = Vector2.Distance(posTouch11, posTouch21);
-                    centerPoint2 = Vector2.Distance(posTouch11, posTouch21);
-                    centerPointZoom1 = Vector2.Distance(posTouch11, posTouch21);
-                    centerPointZoom2 = Vector2.Distance(posTouch11, posTouch21);
+                    touchDistance1 = Vector2.Distance(posTouch11, posTouch21);
+                    touchDistance2 = Vector2.Distance(posTouch11, posTouch21);
+                    zoomDistance1 = Vector2.Distance(posTouch11, posTouch21);
+                    zoomDistance2 = Vector2.Distance(posTouch11, posTouch21);
                 }
             }
         }
@@ -176,10 +176,10 @@ public class TouchModelController : MonoBehaviour
                     }
                     posTouch11 = Input.GetTouch(0).position;
                     posTouch21 = Input.GetTouch(1).position;
-                    centerPoint1 = Vector2.Distance(posTouch11, posTouch21);
-                    centerPoint2 = Vector2.Distance(posTouch11, posTouch21);
-                    centerPointZoom1 = Vector2.Distance(posTouch11, posTouch21);
-                    centerPointZoom2 = Vector2.Distance(posTouch11, posTouch21);
+                    touchDistance1 = Vector2.Distance(posTouch11, posTouch21);
+                    touchDistance2 = Vector2.Distance(posTouch11, posTouch21);
+                    zoomDistance1 = Vector2.Distance(posTouch11, posTouch21);
+                    zoomDistance2 = Vector2.Distance(posTouch11, posTouch21);
                 }
             }
         }
@@ -203,13 +203,13 @@ public class TouchModelController : MonoBehaviour
                 }
                 posTouch12 = Input.GetTouch(0).position;
                 posTouch22 = Input.GetTouch(1).position;
-                centerPointZoom2 = Vector2.Distance(posTouch12, posTouch22);
+                zoomDistance2 = Vector2.Distance(posTouch12, posTouch22);
                 // Previous distance minus current, so spreading the fingers gives a negative value
                 // and enlarges the model. Going from 200 to 240 px gives -2, so each axis grows by
                 // 0.2.
-                zoomSpeed = (centerPointZoom1 - centerPointZoom2) * 0.05f;
+                zoomSpeed = (zoomDistance1 - zoomDistance2) * 0.05f;
                 // Stored so the next frame measures only its own change.
-                centerPointZoom1 = Vector2.Distance(posTouch12, posTouch22);
+                zoomDistance1 = Vector2.Distance(posTouch12, posTouch22);
                 // The pinch is applied only while scale.x is between 0.5 and 2. The clamp below
                 // pulls any overshoot back.
                 if (transform.localScale.x >= 0.5)
