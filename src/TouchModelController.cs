@@ -225,34 +225,28 @@ public class TouchModelController : MonoBehaviour
         // set to 2. Only x is tested, so the axes are assumed equal.
         if (transform.localScale.x < 0.5)
         {
-            var minX = 0.5f;
             var scaleX = transform.localScale;
-            scaleX.x = minX;
+            scaleX.x = 0.5f;
             transform.localScale = scaleX;
-            var minY = 0.5f;
             var scaleY = transform.localScale;
-            scaleY.y = minY;
+            scaleY.y = 0.5f;
             transform.localScale = scaleY;
-            var minZ = 0.5f;
             var scaleZ = transform.localScale;
-            scaleZ.z = minZ;
+            scaleZ.z = 0.5f;
             transform.localScale = scaleZ;
         }
         else
         {
             if (transform.localScale.x > 2)
             {
-                var maxX = 2;
                 var scaleX = transform.localScale;
-                scaleX.x = maxX;
+                scaleX.x = 2;
                 transform.localScale = scaleX;
-                var maxY = 2;
                 var scaleY = transform.localScale;
-                scaleY.y = maxY;
+                scaleY.y = 2;
                 transform.localScale = scaleY;
-                var maxZ = 2;
                 var scaleZ = transform.localScale;
-                scaleZ.z = maxZ;
+                scaleZ.z = 2;
                 transform.localScale = scaleZ;
             }
         }
